@@ -1,0 +1,108 @@
+using System;
+using System.Data.OleDb;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public partial class member_WebLh_lg_Gettmpl : System.Web.UI.Page
+{
+    private OleDbConnection myConnection;
+
+    private string mtmwinno;
+    private string mcono;
+    public string mTmnoPl = "";
+    public string mTmnoLabel = "";
+    private string mtmtypeStop = "";
+
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        try
+        {
+
+        
+            myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
+
+           
+
+            //检查权限
+            if (Session["UserId"] == null)
+            {
+                return;
+            }
+
+            mtmwinno = Session["tmwinno"].ToString();
+            mcono = Session["cono"].ToString();
+            mtmtypeStop =Session["tmtypeStop"].ToString();
+           
+
+
+            myConnection.Open();
+
+            if (!this.Page.IsPostBack)
+            {
+                string TmTypeId = Request.QueryString["classStr"];
+
+                mTmnoPl = tmplshow(TmTypeId);//当前赔率     
+            }
+
+            myConnection.Close();
+
+        }
+        catch (OleDbException Excep)
+        {
+            Response.Write("<script>alert('提示信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+
+        }
+        catch (Exception ex)
+        {
+            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+       
+
+    }
+    private string tmplshow(string tmClassId)
+    {
+        try
+        {
+            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption, " + Session["UserLevelPl"].ToString() + "  FROM v_tmtype WHERE (" + tmClassId + ") and  cono ='" + mcono + "'" + "ORDER By TmTypeCaption ", myConnection);
+            OleDbDataReader myReader = myCommand.ExecuteReader();
+
+            string sreturn = "";
+
+            while (myReader.Read())
+            {
+
+                if (myReader["TmTypeStop"].ToString() == "1" )
+                {
+                    //赔率停用
+                    sreturn = sreturn + myReader["TmTypeCaption"].ToString() + "/0/0;";
+                }
+                else
+                {
+                    sreturn = sreturn + myReader["TmTypeCaption"].ToString() + "/" + decimal.Parse(myReader["TmTypePl"].ToString()).ToString("0.###") + "/" + decimal.Parse(myReader["TmTypePla"].ToString()).ToString("0.###") + ";";
+                }
+
+            }
+            myReader.Close();
+
+            return sreturn;
+        }
+        catch (OleDbException Excep)
+        {
+            Response.Write("<script>alert('提示信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+
+            return "";
+        }
+        catch (Exception ex)
+        {
+            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+
+            return "";
+        }
+    }
+}
