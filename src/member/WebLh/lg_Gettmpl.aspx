@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="member_WebLh_lg_Gettmpl" %><%= mTmnoPl %>
