@@ -20,6 +20,7 @@ stop
 if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null || ! command -v mariadbd >/dev/null; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y mono-fastcgi-server4 nginx-light mariadb-server
+  service mariadb stop >/dev/null 2>&1 || true  # the package's own server would hold port 3306
 fi
 
 # MariaDB: a fresh data folder each start
