@@ -8,6 +8,5 @@ trap 'bash scripts/start.sh stop' EXIT
 grep -q "smtp.sina.com" /etc/hosts || echo "127.0.0.1 smtp.sina.com" >>/etc/hosts
 dotnet test tests/SiteTests.csproj -nologo 2>&1 | tee /tmp/lhsite/test.log
 status=${PIPESTATUS[0]}
-summary=$(grep -Eo "Failed: +[0-9]+, Passed: +[0-9]+" /tmp/lhsite/test.log | tail -1)
-[ -n "$summary" ] && echo "tests: $(echo "$summary" | grep -Eo "Passed: +[0-9]+" | grep -Eo "[0-9]+") passed, $(echo "$summary" | grep -Eo "Failed: +[0-9]+" | grep -Eo "[0-9]+") failed"
+sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+).*/tests: \2 passed, \1 failed/p' /tmp/lhsite/test.log | tail -1
 exit "$status"
