@@ -222,7 +222,11 @@ public class LookUpTests
         Assert.Equal("javascript:SelectBallType('01.13.25.37.49.')", Browser.Attribute(html, "Cont_7", "href"));
         Assert.Equal("javascript:SelectBallType('" + Db.Scalar("SELECT TmNo FROM tmcombo WHERE Tmvalue = 'tu'") + "')",
             Browser.Attribute(html, "Cont_tu", "href"));
-        Assert.Contains("生肖", browser.Get("/member/WebLh/webPropertySX.aspx"));
+        string zodiacs = browser.Get("/member/WebLh/webPropertySX.aspx");
+        Assert.Equal("javascript:SelectBallType('" + Db.Scalar("SELECT TmNo FROM tmcombo WHERE TmCaption = 'tmproperty' AND Tmid = 1") + "')",
+            Browser.Attribute(zodiacs, "Cont_1", "href"));
+        Assert.Equal("javascript:SelectBallType('" + Db.Scalar("SELECT TmNo FROM tmcombo WHERE TmCaption = 'tmproperty' AND Tmid = 7") + "')",
+            Browser.Attribute(zodiacs, "Cont_7", "href"));
     }
 }
 

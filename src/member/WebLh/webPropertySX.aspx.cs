@@ -20,6 +20,7 @@ public partial class member_WebLh_webPropertySX : System.Web.UI.Page
 
             if (!this.Page.IsPostBack)
             {
+                TmPropertyshow("tmproperty", "Tmid");
             }
 
             myConnection.Close();
