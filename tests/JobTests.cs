@@ -264,6 +264,9 @@ public class TestPageTests
     public void GetAndPostShowTheAnswerAndAnErrorWhereNothingListens()
     {
         var browser = new Browser();
+        // The site compiles a page on its first request, which can outlast the test page's 2000 ms.
+        browser.Get("/WebTm/lt_s/sub.aspx?CoNo=C01");
+        browser.Get("/WebTm/gbook.aspx");
         string html = browser.Post(Page, ("HttpUrlA", Browser.Site + "/WebTm/lt_s/sub.aspx?CoNo=C01"), ("HttpGet", "GET"));
         Assert.Contains("现场直播 第140期", Result(html));
         html = browser.Post(Page, ("HttpUrl", Browser.Site + "/WebTm/gbook.aspx"), ("HttpText", "a=1"), ("HttpPost", "POST"));
