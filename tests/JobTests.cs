@@ -279,6 +279,10 @@ public class TestPageTests
     [Fact]
     public void SendMailDeliversTwoMails()
     {
+        var browser = new Browser();
+        browser.Post(Page, ("ButSendMail", "发送邮件"));
+        Thread.Sleep(2000);
+        Assert.Contains("发送邮件", browser.Get(Page));
         var listener = new TcpListener(IPAddress.Loopback, 25);
         listener.Start();
         try

@@ -15,7 +15,12 @@ public class ClsSendMails
         SmtpClient mySmtp = new SmtpClient(vSmtpHost);
         mySmtp.Credentials = new NetworkCredential(vUser, vPassword);
         if (vAsync == "1")
-            ThreadPool.QueueUserWorkItem(delegate { mySmtp.Send(myMail); });
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                //无人等待异步发送, 发送失败时丢弃, 不让异常结束整个站点
+                try { mySmtp.Send(myMail); }
+                catch (SmtpException) { }
+            });
         else
             mySmtp.Send(myMail);
     }
