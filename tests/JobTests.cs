@@ -287,7 +287,7 @@ public class TestPageTests
         listener.Start();
         try
         {
-            new Browser().Post(Page, ("ButSendMail", "发送邮件"));
+            browser.Post(Page, ("ButSendMail", "发送邮件"));
             var mails = new[] { ReceiveMail(listener), ReceiveMail(listener) };
             Assert.All(mails, mail => Assert.Contains("aaa123", mail));
             Assert.Contains(mails, mail => mail.Contains("RCPT TO:<mailuser1@mail.example>"));
