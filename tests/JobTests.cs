@@ -212,6 +212,10 @@ public class LookUpTests
     {
         string text = Browser.LoggedIn().Get("/member/WebLh/lg_Gettmpl.aspx?classStr=TmTypeId%20in%20('09','10','0501')");
         Assert.Equal("09/41.5/41.5;10/0/0;特单/1.95/1.95;", text.Trim());
+        // The filter's quoted values are bound; anything but its columns, and/or/in and comparisons is refused.
+        text = Browser.LoggedIn().Get("/member/WebLh/lg_Gettmpl.aspx?classStr=TmClassId%3D(select%20'05')");
+        Assert.Contains("类别条件有错误", text);
+        Assert.DoesNotContain("特单", text);
     }
 
     [Fact]

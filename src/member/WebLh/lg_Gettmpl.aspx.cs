@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data.OleDb;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -69,7 +71,11 @@ public partial class member_WebLh_lg_Gettmpl : System.Web.UI.Page
     {
         try
         {
-            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption, " + Session["UserLevelPl"].ToString() + "  FROM v_tmtype WHERE (" + tmClassId + ") and  cono ='" + mcono + "'" + "ORDER By TmTypeCaption ", myConnection);
+            List<string> myValues = new List<string>();
+            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption, " + Session["UserLevelPl"].ToString() + "  FROM v_tmtype WHERE (" + SqlFilter(tmClassId, myValues) + ") and  cono = ? " + "ORDER By TmTypeCaption ", myConnection);
+            foreach (string myValue in myValues)
+                myCommand.Parameters.AddWithValue("?", myValue);
+            myCommand.Parameters.AddWithValue("?", mcono);
             OleDbDataReader myReader = myCommand.ExecuteReader();
 
             string sreturn = "";
@@ -94,15 +100,33 @@ public partial class member_WebLh_lg_Gettmpl : System.Web.UI.Page
         }
         catch (OleDbException Excep)
         {
-            Response.Write("<script>alert('提示信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Excep.Message.ToString()) + " ')</script>");
 
             return "";
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(ex.Message.ToString()) + "')</script>");
 
             return "";
         }
+    }
+    //类别条件只认列名、and/or/in、比较符、括号及逗号，引号中的值改为参数
+    private string SqlFilter(string vFilter, List<string> vValues)
+    {
+        string sFilter = "";
+        foreach (Match myMatch in Regex.Matches(vFilter ?? "", @"'(?:[^']|'')*'|\w+|<>|\S"))
+        {
+            string sToken = myMatch.Value;
+            if (sToken.Length > 1 && sToken.StartsWith("'"))
+            {
+                vValues.Add(sToken.Substring(1, sToken.Length - 2).Replace("''", "'"));
+                sToken = "?";
+            }
+            else if (Array.IndexOf(new string[] { "tmclassid", "tmtypeid", "tmtypecaption", "and", "or", "in", "=", "<>", "(", ")", "," }, sToken.ToLower()) == -1)
+                throw new Exception("类别条件有错误: " + sToken);
+            sFilter += " " + sToken;
+        }
+        return sFilter;
     }
 }
