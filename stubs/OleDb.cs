@@ -31,11 +31,23 @@ namespace System.Data.OleDb
         {
             Inner.Close();
         }
+
+        public OleDbTransaction BeginTransaction()
+        {
+            try { return new OleDbTransaction { Inner = Inner.BeginTransaction() }; }
+            catch (MySqlException ex) { throw new OleDbException(ex.Message, ex); }
+        }
     }
 
     public class OleDbTransaction
     {
         internal MySqlTransaction Inner;
+
+        public void Commit()
+        {
+            try { Inner.Commit(); }
+            catch (MySqlException ex) { throw new OleDbException(ex.Message, ex); }
+        }
 
         public void Rollback()
         {

@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using System.Threading;
 using MySqlConnector;
 using Xunit;
 
@@ -42,6 +44,29 @@ public class Browser
         return mLastPage[path] = response.Content.ReadAsStringAsync().Result;
     }
 
+    // Five sessions of member1, with 30 of credit left, post a wager of 20 at the same moment: only one is taken.
+    public static void OnlyOneOfFiveAtOnceFitsTheCredit(string path, Func<int, (string Name, string Value)[]> fields)
+    {
+        var browsers = Enumerable.Range(0, 5).Select(_ => LoggedIn()).ToArray();
+        foreach (var browser in browsers) browser.Get(path);
+        decimal used = Db.Used("member1");
+        Db.Scalar("UPDATE systemusers SET xyndyy = xynd - 30 WHERE UserId = 'member1'");
+        try
+        {
+            var start = new Barrier(browsers.Length);
+            var alerts = new string[browsers.Length][];
+            var threads = browsers.Select((browser, i) => new Thread(() => { start.SignalAndWait(); alerts[i] = Alerts(browser.Post(path, fields(i))); })).ToList();
+            threads.ForEach(thread => thread.Start());
+            threads.ForEach(thread => thread.Join());
+            Assert.Single(alerts, answer => answer.Contains("提示信息！金额提交完成！请在下注状况中核对！ "));
+            Assert.Equal(10m, (decimal)Db.Scalar("SELECT xynd - xyndyy FROM systemusers WHERE UserId = 'member1'"));
+        }
+        finally
+        {
+            Db.Scalar("UPDATE systemusers SET xyndyy = ? WHERE UserId = 'member1'", used);
+        }
+    }
+
     public static string[] Alerts(string html) =>
         Regex.Matches(html, @"alert\('([^']*)'").Select(m => m.Groups[1].Value).ToArray();
 
@@ -70,4 +95,12 @@ public static class Db
 
     public static decimal Used(string user) =>
         (decimal)Scalar("SELECT xyndyy FROM systemusers WHERE UserId = ?", user);
+
+    // While the action runs, every update of a member's credit fails in the database.
+    public static void WhileCreditUpdateFails(Action action)
+    {
+        Scalar("CREATE TRIGGER credit_fails BEFORE UPDATE ON systemusers FOR EACH ROW SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'credit update fails'");
+        try { action(); }
+        finally { Scalar("DROP TRIGGER credit_fails"); }
+    }
 }

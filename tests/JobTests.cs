@@ -100,8 +100,24 @@ public class SpecialNumberTests
         Assert.Contains("单号金额大于限额！不能提交--特码13  当前可用额度为:5000.00",
             Browser.Alerts(browser.Post(Page, ("WagerTxt", "13#5001"), ("ButOk", "下注"))));
         Assert.Contains("单号已封！不能提交--特码10  当前已封.", Browser.Alerts(browser.Post(Page, ("WagerTxt", "10#20"), ("ButOk", "下注"))));
+        Assert.Contains("单号金额小于最低限额！不能提交--特码16  当前最低限额为:10.00",
+            Browser.Alerts(browser.Post(Page, ("WagerTxt", "13#20@16#-50"), ("ButOk", "下注"))));
         Assert.Equal(rows, Db.Rows("1 = 1"));
     }
+
+    [Fact]
+    public void FailedCreditUpdateLeavesNoRow()
+    {
+        var browser = Browser.LoggedIn();
+        browser.Get(Page);
+        Db.WhileCreditUpdateFails(() => Assert.Contains("提示信息！ credit update fails ",
+            Browser.Alerts(browser.Post(Page, ("WagerTxt", "17#10@18#10"), ("ButOk", "下注")))));
+        Assert.Equal(0, Db.Rows("TmTypeId IN ('17', '18')"));
+    }
+
+    [Fact]
+    public void WagersPostedAtOnceTakeNoMoreThanTheCredit() =>
+        Browser.OnlyOneOfFiveAtOnceFitsTheCredit(Page, i => new[] { ("WagerTxt", (40 + i) + "#20"), ("ButOk", "下注") });
 
     [Fact]
     public void ClosedPeriodRefusesTheWager()
@@ -159,6 +175,21 @@ public class SingleBetTests
     }
 
     [Fact]
+    public void FailedCreditUpdateLeavesNoRow()
+    {
+        var browser = Browser.LoggedIn();
+        browser.Get(Page);
+        long rows = Db.Rows("TmTypeId = '0501'");
+        Db.WhileCreditUpdateFails(() => Assert.Contains("提示信息！ credit update fails ",
+            Browser.Alerts(browser.Post(Page, ("gold", "40"), ("ButCmdData", "下注")))));
+        Assert.Equal(rows, Db.Rows("TmTypeId = '0501'"));
+    }
+
+    [Fact]
+    public void BetsPostedAtOnceTakeNoMoreThanTheCredit() =>
+        Browser.OnlyOneOfFiveAtOnceFitsTheCredit(Page, i => new[] { ("gold", "20"), ("ButCmdData", "下注") });
+
+    [Fact]
     public void NoTypeRedirectsToTheGameList()
     {
         var browser = Browser.LoggedIn();
@@ -203,6 +234,28 @@ public class CombinationBetTests
             Db.Scalar("UPDATE systemusers SET xyndyy = ? WHERE UserId = 'member1'", used);
         }
     }
+
+    [Fact]
+    public void NegativeAmountIsRefused()
+    {
+        string html = Browser.LoggedIn().Post(Page, ("WagerTxt", "10;11$狗,猪$-30"), ("ButCmdData", "下注"));
+        Assert.Contains("提示信息！ 金额：-30 有错误！", Browser.Alerts(html));
+        Assert.Equal(0, Db.Rows("TmNoValue = '10;11'"));
+    }
+
+    [Fact]
+    public void FailedCreditUpdateLeavesNoRow()
+    {
+        var browser = Browser.LoggedIn();
+        browser.Get(Page);
+        Db.WhileCreditUpdateFails(() => Assert.Contains("提示信息！ credit update fails ",
+            Browser.Alerts(browser.Post(Page, ("WagerTxt", "1;12$鼠,猪$10@2;12$牛,猪$10"), ("ButCmdData", "下注")))));
+        Assert.Equal(0, Db.Rows("TmNoValue IN ('1;12', '2;12')"));
+    }
+
+    [Fact]
+    public void CombinationsPostedAtOnceTakeNoMoreThanTheCredit() =>
+        Browser.OnlyOneOfFiveAtOnceFitsTheCredit(Page, i => new[] { ("WagerTxt", "6;" + (i + 7) + "$蛇,x$20"), ("ButCmdData", "下注") });
 }
 
 public class LookUpTests

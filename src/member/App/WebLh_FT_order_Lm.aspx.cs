@@ -386,6 +386,11 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
                 {
                     string tmActual_No = SqlText(strV.Split(char.Parse("$"))[0]);
                     string tmActual_Je = strV.Split(char.Parse("$"))[2];
+                    if (decimal.Parse(tmActual_Je) <= 0)
+                    {
+                        Response.Write("<script>alert('提示信息！ 金额：" + tmActual_Je + " 有错误！')</script>");
+                        return;
+                    }
                     wherestr_CombinationCheck += "TmNoValue = '" + tmActual_No + "' or "; //'限额检查用 
                     DefTjeSum += decimal.Parse(tmActual_Je);
                 }
@@ -486,6 +491,7 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
         vPrintNo = "";
         try
         {
+            myTrans = myConnection.BeginTransaction();
             string subDateRandom = "";
             string subTmnoOnly = "";
             string myRanDomStr = "";
@@ -576,22 +582,26 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             //扣当前用户信誉额
             if (myJeSum > 0)
             {
-                OleDbCommand kkxy_Mycommand = new OleDbCommand("update systemusers  set xyndyy = xyndyy+ " + myJeSum.ToString() + "  where userid = ? ", myConnection);
+                OleDbCommand kkxy_Mycommand = new OleDbCommand("update systemusers  set xyndyy = xyndyy+ " + myJeSum.ToString() + "  where userid = ? and xynd-xyndyy >= " + myJeSum.ToString(), myConnection);
                 kkxy_Mycommand.Parameters.AddWithValue("?", mUserId);
                 kkxy_Mycommand.Transaction = myTrans;
-                kkxy_Mycommand.ExecuteNonQuery();
+                if (kkxy_Mycommand.ExecuteNonQuery() == 0)
+                    throw new Exception("信誉额度金额超限！不能提交");
             }
+            myTrans.Commit();
             Session["UserTmXynd"] = decimal.Parse(Session["UserTmXynd"].ToString()) - myJeSum;
             return true;
         }
         catch (OleDbException myOleDbException)
         {
             Response.Write("<script>alert('提示信息！ " + myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            if (myTrans != null) myTrans.Rollback();
             return false;
         }
         catch (Exception Ex_all)
         {
             Response.Write("<script>alert('错误信息！ " + Ex_all.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            if (myTrans != null) myTrans.Rollback();
             return false;
         }
     }

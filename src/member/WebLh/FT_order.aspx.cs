@@ -371,6 +371,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
             myDa.SelectCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
             DataSet myDs = new DataSet();
             myDa.Fill(myDs, "v_tmtypeUser");
+            myTrans = myConnection.BeginTransaction();
 
             double mXynd;
             mXynd = 0;
@@ -415,11 +416,13 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
 
             if (mXynd > 0)
             {
-                OleDbCommand myCommand = new OleDbCommand("update systemusers  set xyndyy = xyndyy+ " + mXynd.ToString() + "  where userid = ? ", myConnection);
+                OleDbCommand myCommand = new OleDbCommand("update systemusers  set xyndyy = xyndyy+ " + mXynd.ToString() + "  where userid = ? and xynd-xyndyy >= " + mXynd.ToString(), myConnection);
                 myCommand.Parameters.AddWithValue("@userid", Convert.ToString(Session["UserId"]));
                 myCommand.Transaction = myTrans;
-                myCommand.ExecuteNonQuery();
+                if (myCommand.ExecuteNonQuery() == 0)
+                    throw new Exception("信誉额度金额超限！不能提交");
             }
+            myTrans.Commit();
 
 
             Session["UserTmXynd"] = double.Parse(Session["UserTmXynd"].ToString()) - mXynd;

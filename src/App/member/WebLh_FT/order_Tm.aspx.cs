@@ -365,6 +365,7 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
         vPrintNo = "";
         try
         {
+            myTrans = myConnection.BeginTransaction();
             string vTodayRandom = "";
             string vTodayRandomHex = "";
             string vRandomHex = "";
@@ -411,11 +412,13 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
             //******返回个人信誉额度******//
             if (UserTmXynd > 0)
             {
-                OleDbCommand myCmd = new OleDbCommand("update systemusers  set xyndyy = xyndyy+ " + UserTmXynd.ToString() + "  where userid = ? ", myConnection);
+                OleDbCommand myCmd = new OleDbCommand("update systemusers  set xyndyy = xyndyy+ " + UserTmXynd.ToString() + "  where userid = ? and xynd-xyndyy >= " + UserTmXynd.ToString(), myConnection);
                 myCmd.Parameters.AddWithValue("?", mUserId);
                 myCmd.Transaction = myTrans;
-                myCmd.ExecuteNonQuery();
+                if (myCmd.ExecuteNonQuery() == 0)
+                    throw new Exception("信誉额度金额超限！不能提交");
             }
+            myTrans.Commit();
 
             Session["UserTmXynd"] = double.Parse(Session["UserTmXynd"].ToString()) - UserTmXynd;
             return true;
@@ -423,11 +426,13 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
         catch (OleDbException Ex)
         {
             Response.Write("<script>alert('提示信息！ " + Ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            if (myTrans != null) myTrans.Rollback();
             return false;
         }
         catch (Exception e)
         {
             Response.Write("<script>alert('错误信息！ " + e.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            if (myTrans != null) myTrans.Rollback();
             return false;
         }
     }
@@ -452,6 +457,14 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
                     if (int.Parse(myData["tmtypeStop"].ToString()) != 0)
                     {
                         Response.Write("<script>alert('单号已封！不能提交--" + myData["TmTypeName"].ToString() + "  当前已封.')</script>");
+                        myData.Close();
+                        return false;
+                    }
+
+                    if (double.Parse(VTmNo) < double.Parse(myData["TmTypeDd"].ToString()))
+                    {
+                        Response.Write("<script>alert('单号金额小于最低限额！不能提交--" + myData["TmTypeName"].ToString()
+                            + "  当前最低限额为:" + myData["TmTypeDd"].ToString() + "')</script>");
                         myData.Close();
                         return false;
                     }
