@@ -330,6 +330,9 @@ public class TestPageTests
         Assert.Contains("留言簿", Result(html));
         html = browser.Post(Page, ("HttpUrlA", "http://127.0.0.1:9/"), ("HttpGet", "GET"));
         Assert.Contains("Connection refused", Result(html));
+        // Only the hosts of the setting HttpAllowHosts are asked.
+        html = browser.Post(Page, ("HttpUrlA", "http://localhost:8080/WebTm/gbook.aspx"), ("HttpGet", "GET"));
+        Assert.Equal("不允许请求此地址: http://localhost:8080/WebTm/gbook.aspx", Result(html));
     }
 
     // scripts/test.sh points smtp.sina.com, which the page names, at 127.0.0.1.

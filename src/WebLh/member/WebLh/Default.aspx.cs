@@ -25,6 +25,8 @@ public partial class member_WebLh_Default : System.Web.UI.Page
         string Parm;
         Path = HttpUrl.Value;
         Parm = HttpText.Value;
+        if (!AllowedUrl(Path))
+            return;
         ClsHttpWebGet clht = new ClsHttpWebGet(); //新建
 
         clht.Timeout = 2000;
@@ -52,6 +54,8 @@ public partial class member_WebLh_Default : System.Web.UI.Page
         string Path,Parm;
         Path = HttpUrlA.Value;
         Parm = HttpText.Value;
+        if (!AllowedUrl(Path))
+            return;
 
 
 
@@ -72,6 +76,17 @@ public partial class member_WebLh_Default : System.Web.UI.Page
     {
         TxtGetHttp.Value = vErrorInfo;
     
+    }
+
+    //只请求设置HttpAllowHosts所列主机的http/https地址
+    private bool AllowedUrl(string vUrl)
+    {
+        Uri myUri;
+        if (Uri.TryCreate(vUrl, UriKind.Absolute, out myUri) && (myUri.Scheme == Uri.UriSchemeHttp || myUri.Scheme == Uri.UriSchemeHttps)
+            && Array.IndexOf(Application["HttpAllowHosts"].ToString().Split(','), myUri.Host) != -1)
+            return true;
+        WebRequestErrorBack("不允许请求此地址: " + vUrl);
+        return false;
     }
 
 
