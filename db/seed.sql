@@ -7,8 +7,8 @@ INSERT INTO coinfo (CoNo, CoName, MoneyName, CoBylawTM) VALUES
 
 INSERT INTO systemusers (UserId, UserPassword, CoNo, xynd, xyndyy, UserTmLevel, UserLevelPl, UserTmtypeStop,
   PercentNumA, PercentNumB, PercentNumC, PercentNumD, PrintUser, TmsysUser, D3sysUser, P3sysUser) VALUES
-('member1', 'pass1', 'C01', 100000, 0, 'A', 'TmTypePl, TmTypePla, TmTypeStop', 'TmTypeStop', 10, 20, 30, 40, 0, 1, 0, 1),
-('member2', 'pass2', 'C02', 5000, 0, 'A', 'TmTypePl, TmTypePla, TmTypeStop', 'TmTypeStop', 10, 20, 30, 40, 0, 1, 1, 1);
+('member1', '10000:4HU9sW/iX9JaZcY8HO2Jzw==:R1X0uJXBAiQGsv9aQ9Vd76plWzBr/clB1w0JvLFsRlA=', 'C01', 100000, 0, 'A', 'TmTypePl, TmTypePla, TmTypeStop', 'TmTypeStop', 10, 20, 30, 40, 0, 1, 0, 1),
+('member2', '10000:h+KVY2GB9mxS8+QDKjQfmA==:NRPIx3bUqqplQp6H0WYZMARijM+MeQKGkYnW7F9TfHI=', 'C02', 5000, 0, 'A', 'TmTypePl, TmTypePla, TmTypeStop', 'TmTypeStop', 10, 20, 30, 40, 0, 1, 1, 1);
 
 INSERT INTO TmNoWin (tmwinno, tmwindate, tmwinName, tmwinmemo, tmwinstart, tmwinend, CoNo, TmZma, TmZmb, TmZmc) VALUES
 ('2026140', DATE_ADD(NOW(), INTERVAL 1 DAY), '140', '', DATE_SUB(NOW(), INTERVAL 1 DAY), DATE_ADD(NOW(), INTERVAL 2 DAY), 'C01', 12, 25, 33),

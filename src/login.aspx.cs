@@ -1,5 +1,6 @@
 using System;
 using System.Data.OleDb;
+using System.Security.Cryptography;
 using System.Web.UI.WebControls;
 
 /// <summary>
@@ -17,11 +18,10 @@ public class login : System.Web.UI.Page
         myConnection.Open();
         OleDbCommand myCmd = new OleDbCommand("SELECT u.*, (u.xynd - u.xyndyy) AS UserTmXynd, c.MoneyName, w.tmwinno " +
             " FROM systemusers u JOIN coinfo c ON c.CoNo = u.CoNo JOIN TmNoWin w ON w.CoNo = u.CoNo " +
-            " WHERE u.UserId = ? AND u.UserPassword = ?", myConnection);
+            " WHERE u.UserId = ?", myConnection);
         myCmd.Parameters.AddWithValue("?", TxtUserId.Text);
-        myCmd.Parameters.AddWithValue("?", TxtPassword.Text);
         OleDbDataReader myData = myCmd.ExecuteReader();
-        if (!myData.Read())
+        if (!myData.Read() || !PasswordMatches(TxtPassword.Text, myData["UserPassword"].ToString()))
         {
             myData.Close();
             myConnection.Close();
@@ -40,5 +40,15 @@ public class login : System.Web.UI.Page
         new ClsPlayStop().RefreshSessionStop_ClassId(this, Session["cono"].ToString(), Application["TimeZone"].ToString(), myConnection, "TM", "01");
         myConnection.Close();
         Response.Redirect("WebLh/member/app/lt_header.aspx");
+    }
+
+    //UserPassword 存放 "迭代次数:盐:PBKDF2-SHA256值" (Base64), 不存明文
+    private static bool PasswordMatches(string vPassword, string vStored)
+    {
+        string[] parts = vStored.Split(':');
+        if (parts.Length != 3)
+            return false;
+        Rfc2898DeriveBytes myPbkdf2 = new Rfc2898DeriveBytes(vPassword, Convert.FromBase64String(parts[1]), int.Parse(parts[0]), HashAlgorithmName.SHA256);
+        return Convert.ToBase64String(myPbkdf2.GetBytes(32)) == parts[2];
     }
 }

@@ -26,6 +26,9 @@ public class LoginTests
         Assert.Contains("帐号或密码错误", html);
         browser.Get("/App/member/WebLh_FT/order_Tm.aspx?tmClassId=01");
         Assert.EndsWith("/login.aspx", browser.Url);
+        // The stored column is not the password itself.
+        string stored = (string)Db.Scalar("SELECT UserPassword FROM systemusers WHERE UserId = 'member1'");
+        Assert.Contains("帐号或密码错误", browser.Post("/login.aspx", ("TxtUserId", "member1"), ("TxtPassword", stored), ("ButLogin", "登录")));
     }
 }
 
