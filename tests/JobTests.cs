@@ -299,6 +299,10 @@ public class DrawAndRulesTests
         Assert.Contains("现场直播 第140期", html);
         Assert.Equal("3", Browser.Text(html, "BallLen"));
         Assert.Contains("<span class=\"ball\">12</span> <span class=\"ball\">25</span> <span class=\"ball\">33</span>", html);
+        // With no session and no CoNo it redirects, and still gives its connection back.
+        var visitor = new Browser();
+        for (int i = 0; i < 110; i++) visitor.Get("/WebTm/lt_s/sub.aspx");
+        Assert.InRange(Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM information_schema.processlist WHERE user = 'lh'")), 1, 50);
     }
 
     [Fact]

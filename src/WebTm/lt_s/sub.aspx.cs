@@ -34,8 +34,14 @@ namespace WebTm.lt_s
 			{
 			
 				myConnection.Open ();
-				ImageShow();
-				myConnection.Close ();
+				try
+				{
+					ImageShow();
+				}
+				finally
+				{
+					myConnection.Close ();
+				}
 			}
 			
 
