@@ -313,6 +313,9 @@ public class DrawAndRulesTests
         string weekday = "星期" + "日一二三四五六"[(int)DateTime.UtcNow.AddHours(8).DayOfWeek];
         Assert.Contains(weekday, Browser.Text(html, "time1_Label1"));
         Assert.StartsWith("农历", Browser.Text(html, "time1_Label4"));
+        int day = new ChineseLunisolarCalendar().GetDayOfMonth(DateTime.UtcNow.AddHours(8));
+        string dayText = day % 10 == 0 ? "初二三"[day / 10 - 1] + "十" : "初十廿"[day / 10] + "十一二三四五六七八九"[day % 10].ToString();
+        Assert.Contains("月" + dayText, Browser.Text(html, "time1_Label4"));
         string other = Browser.LoggedIn("member2", "pass2").Get("/web/vattend_tw/roul_lt_tw.aspx");
         Assert.Contains("六合彩规则", Browser.Text(other, "Roul_lt"));
     }

@@ -21,7 +21,7 @@ namespace WebJTClient
         {
             Label3.Text = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).Year.ToString() + "年" + ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).Month.ToString() + "月";
             Label5.Text = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).Day.ToString();
-            CNCalendar.CNDate c = new CNCalendar.CNDate(DateTime.Today);
+            CNCalendar.CNDate c = new CNCalendar.CNDate(ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).Date);
             switch (ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).DayOfWeek.ToString())
             {
                 case "Monday":
