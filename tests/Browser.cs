@@ -67,6 +67,17 @@ public class Browser
         }
     }
 
+    // member1 posts the page's form while every update of a member's credit fails in the database: no row of where is left.
+    public static void FailedCreditUpdateLeavesNoRow(string path, string where, params (string Name, string Value)[] fields)
+    {
+        var browser = LoggedIn();
+        browser.Get(path);
+        Db.Scalar("CREATE TRIGGER credit_fails BEFORE UPDATE ON systemusers FOR EACH ROW SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'credit update fails'");
+        try { Assert.Contains("提示信息！ credit update fails ", Alerts(browser.Post(path, fields))); }
+        finally { Db.Scalar("DROP TRIGGER credit_fails"); }
+        Assert.Equal(0, Db.Rows(where));
+    }
+
     public static string[] Alerts(string html) =>
         Regex.Matches(html, @"alert\('([^']*)'").Select(m => m.Groups[1].Value).ToArray();
 
@@ -95,12 +106,4 @@ public static class Db
 
     public static decimal Used(string user) =>
         (decimal)Scalar("SELECT xyndyy FROM systemusers WHERE UserId = ?", user);
-
-    // While the action runs, every update of a member's credit fails in the database.
-    public static void WhileCreditUpdateFails(Action action)
-    {
-        Scalar("CREATE TRIGGER credit_fails BEFORE UPDATE ON systemusers FOR EACH ROW SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'credit update fails'");
-        try { action(); }
-        finally { Scalar("DROP TRIGGER credit_fails"); }
-    }
 }

@@ -109,14 +109,8 @@ public class SpecialNumberTests
     }
 
     [Fact]
-    public void FailedCreditUpdateLeavesNoRow()
-    {
-        var browser = Browser.LoggedIn();
-        browser.Get(Page);
-        Db.WhileCreditUpdateFails(() => Assert.Contains("提示信息！ credit update fails ",
-            Browser.Alerts(browser.Post(Page, ("WagerTxt", "17#10@18#10"), ("ButOk", "下注")))));
-        Assert.Equal(0, Db.Rows("TmTypeId IN ('17', '18')"));
-    }
+    public void FailedCreditUpdateLeavesNoRow() =>
+        Browser.FailedCreditUpdateLeavesNoRow(Page, "TmTypeId IN ('17', '18')", ("WagerTxt", "17#10@18#10"), ("ButOk", "下注"));
 
     [Fact]
     public void WagersPostedAtOnceTakeNoMoreThanTheCredit() =>
@@ -177,16 +171,10 @@ public class SingleBetTests
         Assert.Equal(0, Db.Rows("TmTypeId = '0501' AND Amount = 5"));
     }
 
+    // No other test bets 40 on it.
     [Fact]
-    public void FailedCreditUpdateLeavesNoRow()
-    {
-        var browser = Browser.LoggedIn();
-        browser.Get(Page);
-        long rows = Db.Rows("TmTypeId = '0501'");
-        Db.WhileCreditUpdateFails(() => Assert.Contains("提示信息！ credit update fails ",
-            Browser.Alerts(browser.Post(Page, ("gold", "40"), ("ButCmdData", "下注")))));
-        Assert.Equal(rows, Db.Rows("TmTypeId = '0501'"));
-    }
+    public void FailedCreditUpdateLeavesNoRow() =>
+        Browser.FailedCreditUpdateLeavesNoRow(Page, "TmTypeId = '0501' AND Amount = 40", ("gold", "40"), ("ButCmdData", "下注"));
 
     [Fact]
     public void BetsPostedAtOnceTakeNoMoreThanTheCredit() =>
@@ -247,14 +235,8 @@ public class CombinationBetTests
     }
 
     [Fact]
-    public void FailedCreditUpdateLeavesNoRow()
-    {
-        var browser = Browser.LoggedIn();
-        browser.Get(Page);
-        Db.WhileCreditUpdateFails(() => Assert.Contains("提示信息！ credit update fails ",
-            Browser.Alerts(browser.Post(Page, ("WagerTxt", "1;12$鼠,猪$10@2;12$牛,猪$10"), ("ButCmdData", "下注")))));
-        Assert.Equal(0, Db.Rows("TmNoValue IN ('1;12', '2;12')"));
-    }
+    public void FailedCreditUpdateLeavesNoRow() =>
+        Browser.FailedCreditUpdateLeavesNoRow(Page, "TmNoValue IN ('1;12', '2;12')", ("WagerTxt", "1;12$鼠,猪$10@2;12$牛,猪$10"), ("ButCmdData", "下注"));
 
     [Fact]
     public void CombinationsPostedAtOnceTakeNoMoreThanTheCredit() =>
