@@ -92,7 +92,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
     {
         try
         {
-            OleDbCommand myCommand = new OleDbCommand("SELECT TmTypeId, TmTypeName, TmTypeCaption, " + Session["UserLevelPl"].ToString() + ", TmClassId  FROM v_tmtype WHERE TmTypeId =? and  cono =? " + "ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand myCommand = new OleDbCommand("SELECT TmTypeId, TmTypeName, TmTypeCaption, " + Session["UserLevelPl"].ToString() + ", TmClassId  FROM v_tmtype WHERE TmTypeId =? and  cono =? ORDER By TmTypeCaption ", myConnection);
             myCommand.Parameters.AddWithValue("@TmTypeId", vTmTypeId ?? "");
             myCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
             OleDbDataReader myReader = myCommand.ExecuteReader();
@@ -123,7 +123,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
     {
         try
         {
-            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption,TmTypeName,  TmTypeDz, TmTypeDd ,(TmTypeDz- Tmje) as TmTypeDzA,TmTypeDc  FROM v_tmtype_user WHERE TmTypeId =? and Userid = ?" + " ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption,TmTypeName,  TmTypeDz, TmTypeDd ,(TmTypeDz- Tmje) as TmTypeDzA,TmTypeDc  FROM v_tmtype_user WHERE TmTypeId =? and Userid = ? ORDER By TmTypeCaption ", myConnection);
             myCommand.Parameters.AddWithValue("@TmTypeId", vTmTypeId ?? "");
             myCommand.Parameters.AddWithValue("@Userid", Convert.ToString(Session["UserId"]));
             OleDbDataReader myReader = myCommand.ExecuteReader();
@@ -137,7 +137,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
             }
             myReader.Close();
 
-            OleDbCommand myCommand2 = new OleDbCommand("SELECT  TmClassId, TmClassName,  (TmTypeDx-tmje) as TmTypeDxyy,UserId  FROM v_tmclass_user WHERE tmClassId =? and Userid = ?" + "  ", myConnection);
+            OleDbCommand myCommand2 = new OleDbCommand("SELECT  TmClassId, TmClassName,  (TmTypeDx-tmje) as TmTypeDxyy,UserId  FROM v_tmclass_user WHERE tmClassId =? and Userid = ?  ", myConnection);
             myCommand2.Parameters.AddWithValue("@tmClassId", vtmClassId ?? "");
             myCommand2.Parameters.AddWithValue("@Userid", Convert.ToString(Session["UserId"]));
             OleDbDataReader myReader2 = myCommand2.ExecuteReader();
@@ -149,7 +149,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
             myReader2.Close();
 
 
-            OleDbCommand myCommand3 = new OleDbCommand("select    (xynd-xyndyy) as xynd From systemusers WHERE  Userid = ?" + "  ", myConnection);
+            OleDbCommand myCommand3 = new OleDbCommand("select    (xynd-xyndyy) as xynd From systemusers WHERE  Userid = ?  ", myConnection);
             myCommand3.Parameters.AddWithValue("@Userid", Convert.ToString(Session["UserId"]));
             OleDbDataReader myReader3 = myCommand3.ExecuteReader();
             while (myReader3.Read())
@@ -183,15 +183,13 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
         try
         {
             //验证金额
-            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption,TmTypeName,  TmTypeDz, TmTypeDd ,(TmTypeDz- Tmje) as TmTypeDzA ," + mtmtypeStop + " as tmtypeStop  FROM v_tmtype_user WHERE  tmClassId =? and  TmTypeId =? and Userid = ?" + " ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption,TmTypeName,  TmTypeDz, TmTypeDd ,(TmTypeDz- Tmje) as TmTypeDzA ," + mtmtypeStop + " as tmtypeStop  FROM v_tmtype_user WHERE  tmClassId =? and  TmTypeId =? and Userid = ? ORDER By TmTypeCaption ", myConnection);
             myCommand.Parameters.AddWithValue("@tmClassId", vtmClassId ?? "");
             myCommand.Parameters.AddWithValue("@TmTypeId", vTmTypeId ?? "");
             myCommand.Parameters.AddWithValue("@Userid", Convert.ToString(Session["UserId"]));
             OleDbDataReader myReader = myCommand.ExecuteReader();
 
-            double mboxmoney = 0;
-
-            mboxmoney = double.Parse(gold.Text);
+            double mboxmoney = double.Parse(gold.Text);
 
 
             while (myReader.Read())
@@ -219,13 +217,12 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
             myReader.Close();
 
             //验证项目总额
-            OleDbCommand myCommand2 = new OleDbCommand("SELECT  TmClassId, TmClassName,  (TmTypeDx-tmje) as TmTypeDxyy,UserId  FROM v_tmclass_user WHERE tmClassId =? and Userid = ?" + "  ", myConnection);
+            OleDbCommand myCommand2 = new OleDbCommand("SELECT  TmClassId, TmClassName,  (TmTypeDx-tmje) as TmTypeDxyy,UserId  FROM v_tmclass_user WHERE tmClassId =? and Userid = ?  ", myConnection);
             myCommand2.Parameters.AddWithValue("@tmClassId", vtmClassId ?? "");
             myCommand2.Parameters.AddWithValue("@Userid", Convert.ToString(Session["UserId"]));
             OleDbDataReader myReader2 = myCommand2.ExecuteReader();
-            double Dx;
+            double Dx = 0;
             string vTmTypeClassName = "";
-            Dx = 0;
             while (myReader2.Read())
             {
                 Dx = double.Parse(myReader2["TmTypeDxyy"].ToString());
@@ -242,11 +239,10 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
 
 
             //验证信誉额度
-            OleDbCommand myCommand3 = new OleDbCommand("select    (xynd-xyndyy) as xynd From systemusers WHERE  Userid = ?" + "  ", myConnection);
+            OleDbCommand myCommand3 = new OleDbCommand("select    (xynd-xyndyy) as xynd From systemusers WHERE  Userid = ?  ", myConnection);
             myCommand3.Parameters.AddWithValue("@Userid", Convert.ToString(Session["UserId"]));
             OleDbDataReader myReader3 = myCommand3.ExecuteReader();
-            double xynd;
-            xynd = 0;
+            double xynd = 0;
             while (myReader3.Read())
             {
                 xynd = double.Parse(myReader3["xynd"].ToString());
@@ -284,9 +280,8 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
             myConnection.Open();
 
             //檢查封盤待用
-            ClsPlayStop ClsPlaystop = new ClsPlayStop();
-            string pstop = "";
-            pstop = ClsPlaystop.RefreshSessionStop_ClassId(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "TM", mtmClassId);
+            ClsPlayStop myPlayStop = new ClsPlayStop();
+            string pstop = myPlayStop.RefreshSessionStop_ClassId(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "TM", mtmClassId);
             if (pstop != "play")
             {
                 myConnection.Close();
@@ -356,16 +351,14 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
         OleDbTransaction myTrans = null;
         try
         {
-            string vOrderNoNo = "";
-            string vRandom = "";
+            string vOrderNo = ClsGetNow.GetTodayRandomHex(Application["TimeZone"].ToString());
+            string vRandom = ClsGetNow.GetNowTimeRandomHex(Application["TimeZone"].ToString());
             string vRandom2 = "";
-            vOrderNoNo = ClsGetNow.GetTodayRandomHex(Application["TimeZone"].ToString());
-            vRandom = ClsGetNow.GetNowTimeRandomHex(Application["TimeZone"].ToString());
 
-            vPrintNo = vOrderNoNo;
+            vPrintNo = vOrderNo;
 
             //标题
-            OleDbDataAdapter myDa = new OleDbDataAdapter("SELECT  TmTypeId,TmTypeName,TmTypeValue,TmTypeCaption, " + Session["UserLevelPl"].ToString() + ", TmClassId  FROM v_tmtype  WHERE tmClassId =? and  TmTypeId =?  and  cono =?" + " ORDER By TmTypeCaption ", myConnection);
+            OleDbDataAdapter myDa = new OleDbDataAdapter("SELECT  TmTypeId,TmTypeName,TmTypeValue,TmTypeCaption, " + Session["UserLevelPl"].ToString() + ", TmClassId  FROM v_tmtype  WHERE tmClassId =? and  TmTypeId =?  and  cono =? ORDER By TmTypeCaption ", myConnection);
             myDa.SelectCommand.Parameters.AddWithValue("@tmClassId", vtmClassId ?? "");
             myDa.SelectCommand.Parameters.AddWithValue("@TmTypeId", vTmTypeId ?? "");
             myDa.SelectCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
@@ -373,8 +366,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
             myDa.Fill(myDs, "v_tmtypeUser");
             myTrans = myConnection.BeginTransaction();
 
-            double mXynd;
-            mXynd = 0;
+            double mXynd = 0;
 
             objChipTemp = new SystemItemClsChipManage(Application["SystemChipSpeed"].ToString(), Application["TimeZone"].ToString());
             objChipTemp.NowDateTime = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString());
@@ -386,7 +378,7 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
                 {
                     vRandom2 = vRandom + System.Convert.ToString(mRandomNo, 16);
 
-                    bool isCteated = objChipTemp.ChipTm_Add(myConnection, myTrans, "1",
+                    bool isCreated = objChipTemp.ChipTm_Add(myConnection, myTrans, "1",
                         vtmClassId, mtmwinno,
                         dr1["TmTypeId"].ToString(),
                         dr1["TmTypeName"].ToString(),
@@ -397,11 +389,11 @@ public partial class member_WebLh_FT_order : System.Web.UI.Page
                         mCono, mUserId, mClientIP_User, mUserLevel,
                         mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA,
                         gold.Text, mRandomNo.ToString(), mSysNowDt,
-                        vOrderNoNo, vRandom2);
+                        vOrderNo, vRandom2);
                     mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms");
 
                     mRandomNo = mRandomNo + 1;
-                    if (isCteated)
+                    if (isCreated)
                     {
                         mXynd = mXynd + double.Parse(gold.Text);
                         LabDx.Text = (double.Parse(LabDx.Text) - double.Parse(gold.Text)).ToString();
