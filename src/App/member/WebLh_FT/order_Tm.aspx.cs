@@ -29,7 +29,7 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
             myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
 
             SystemItemClass myClass = new SystemItemClass(Application["TimeZone"].ToString());
-            myClass.SqlConn = Application["MySqlConn"].ToString(); ;//帐号判断
+            myClass.SqlConn = Application["MySqlConn"].ToString();//帐号判断
             if(!myClass.User_Login_Verification(this.Page, Application["UserLogoutUrl"].ToString()))
                 return;
 
@@ -202,14 +202,14 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
         }
     }
     //***********************显示生肖尾数等功能************************//
-    private void TmPropertyshow(string vtmClassId)
+    private void TmPropertyshow(string vTmCaption)
     {
         try
         {
             OleDbCommand myCmd = new OleDbCommand("SELECT Tmvalue, TmCombo, TmNo " +
               "  FROM tmcombo " +
               " WHERE TmCaption  = ? ORDER By Tmid ", myConnection);
-            myCmd.Parameters.AddWithValue("?", vtmClassId ?? "");
+            myCmd.Parameters.AddWithValue("?", vTmCaption ?? "");
             OleDbDataReader myData = myCmd.ExecuteReader();
 
             while (myData.Read())
@@ -228,13 +228,13 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
             Response.Write("<script>alert('错误信息！ " + e.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
     }
-    private string DataTDr(string vFileName, string vValue, string TmCaption)
+    private string DataTDr(string vFieldName, string vValue, string TmCaption)
     {
         try
         {
             OleDbCommand myCmd = new OleDbCommand("SELECT TmTypeId, TmTypeCaption, TmTypePl,  TmClassId " +
                " FROM v_tmtype  " +
-               " WHERE tmClassId ='01' and  cono = ?  and  " + vFileName + "= ?  ORDER By TmTypeId ", myConnection);
+               " WHERE tmClassId ='01' and  cono = ?  and  " + vFieldName + "= ?  ORDER By TmTypeId ", myConnection);
             myCmd.Parameters.AddWithValue("?", mCono);
             myCmd.Parameters.AddWithValue("?", vValue ?? "");
             OleDbDataReader myData = myCmd.ExecuteReader();
@@ -266,36 +266,36 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
         try
         {
             TxtButData.Value = "";
-            string[] DateTmArr = new string[0];
-            string DateTmWagerStr = WagerTxt.Value;
+            string[] DataTmArr = new string[0];
+            string DataTmWagerStr = WagerTxt.Value;
 
-            DateTmArr = DateTmWagerStr.Split('@');
+            DataTmArr = DataTmWagerStr.Split('@');
             WagerTxt.Value = "";
 
-            string DateTmNo;
-            string DateTmWager;
+            string DataTmNo;
+            string DataTmWager;
 
             //*************檢查资料 把值付入数组******************//
-            foreach (string CheckNo in DateTmArr)
+            foreach (string CheckNo in DataTmArr)
             {
                 if (CheckNo.Length > 2)
                 {
                     if (CheckNo.IndexOf("#") == -1)
                     {
-                        DateTmNo = CheckNo.Substring(0, 2);
-                        DateTmWager = CheckNo.Substring(2);
+                        DataTmNo = CheckNo.Substring(0, 2);
+                        DataTmWager = CheckNo.Substring(2);
                     }
                     else
                     {
-                        DateTmNo = CheckNo.Substring(0, CheckNo.IndexOf("#"));
-                        DateTmWager = CheckNo.Substring(CheckNo.IndexOf("#") + 1);
+                        DataTmNo = CheckNo.Substring(0, CheckNo.IndexOf("#"));
+                        DataTmWager = CheckNo.Substring(CheckNo.IndexOf("#") + 1);
                     }
-                    if (int.Parse(DateTmNo) < 1 || int.Parse(DateTmNo) > 49)
+                    if (int.Parse(DataTmNo) < 1 || int.Parse(DataTmNo) > 49)
                     {
-                        Response.Write("<script>alert('提示信息！ 特码号：" + DateTmNo + " 有错误！')</script>");
+                        Response.Write("<script>alert('提示信息！ 特码号：" + DataTmNo + " 有错误！')</script>");
                         return;
                     }
-                    MTmNoWager[int.Parse(DateTmNo) - 1] = DateTmWager;
+                    MTmNoWager[int.Parse(DataTmNo) - 1] = DataTmWager;
                 }
             }
 
@@ -303,8 +303,7 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
             myConnection.Open();
             ClsPlayStop Play_stop = new ClsPlayStop();
             //***********是否封盤***************//
-            string PlayResult = "";
-            PlayResult = Play_stop.RefreshSessionStop_ClassId(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "TM", mtmClassId);
+            string PlayResult = Play_stop.RefreshSessionStop_ClassId(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "TM", mtmClassId);
             if (PlayResult != "play")
             {
                 myConnection.Close();
@@ -322,7 +321,7 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
 
             //***********資料寫入******************//
 
-            string Jz_UserId = Session["PrintUser"].ToString();//狀态 0 不开启打印局  1开启
+            string PrintUser = Session["PrintUser"].ToString();//狀态 0 不开启打印局  1开启
             string TPrintNo = "";
             if (!DataButton(mtmClassId, out TPrintNo))
             {
@@ -331,14 +330,14 @@ public partial class member_WebLh_FT_order_Tm : System.Web.UI.Page
             }
 
             //****************自动刷新赔率*****************
-            SystemItemClass myClource = new SystemItemClass(Application["TimeZone"].ToString());
-            myClource.Systme_AutoPl(mtmClassId, mCono, myConnection);
+            SystemItemClass myClass = new SystemItemClass(Application["TimeZone"].ToString());
+            myClass.Systme_AutoPl(mtmClassId, mCono, myConnection);
 
             //*************************//
             myConnection.Close();
 
             //***********自动打开页面******************//
-            if (Jz_UserId == "1")
+            if (PrintUser == "1")
                 Response.Write("<script language=\"JavaScript\" type=\"text/javascript\"> \r\n "
                     + "window.open('../App/today_wagers_print.aspx?GameType=TM&PrintNo=" + TPrintNo + "','weldanex_mem_order'); \r\n "
                     + "</script>");
