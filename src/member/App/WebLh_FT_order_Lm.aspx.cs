@@ -165,15 +165,14 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
     }
 
     //扩展属性的赔率
-    void TmPropertyshow(string vtmClassId, bool vWriteScript)
+    void TmPropertyshow(string vTmCaption, bool vWriteScript)
     //bool vWriteScript 表示是否显示脚本
     {
         try
         {
             OleDbCommand myOleDbCommand = new OleDbCommand("SELECT Tmid, TmCombo, TmNo,tmvalue, TmCaption  FROM tmcombo WHERE TmCaption  = ? ORDER By Tmid ", myConnection);
-            myOleDbCommand.Parameters.AddWithValue("?", vtmClassId ?? "");
+            myOleDbCommand.Parameters.AddWithValue("?", vTmCaption ?? "");
             OleDbDataReader myDataReader = myOleDbCommand.ExecuteReader();
-            int ni = 0;
             //显示检查数据
             if (vWriteScript)
             {
@@ -204,7 +203,6 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
                 {
                     mChipNoSx_Property_Sx = myDataReader["Tmid"].ToString();
                 }
-                ni++;
             }
             if (myDataReader != null)
             {
@@ -230,7 +228,7 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
     {
         try
         {
-            string[] myArrayList = vTmNo.Split(char.Parse(";"));
+            string[] myArrayList = vTmNo.Split(';');
             string returnStr = "";
             for (int i = 0; i < myArrayList.Length; i++)
             {
@@ -316,9 +314,8 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             TxtButData.Value = "";
             string strTeJData = WagerTxt.Value;
             //分解成数组
-            string[] strTjeGAy = strTeJData.Split(char.Parse("@"));
-            System.Collections.ArrayList[] myArrayList;
-            myArrayList = new System.Collections.ArrayList[3];
+            string[] strTjeGAy = strTeJData.Split('@');
+            ArrayList[] myArrayList = new ArrayList[3];
             myArrayList[0] = new ArrayList();
             myArrayList[1] = new ArrayList();
             myArrayList[2] = new ArrayList();
@@ -326,12 +323,12 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             {
                 if (strTjeGAyStr.Length > 2)
                 {
-                    string strchipno = strTjeGAyStr.Split(char.Parse("$"))[0];
-                    string strje = strTjeGAyStr.Split(char.Parse("$"))[1];
-                    string strchipno_b = strTjeGAyStr.Split(char.Parse("$"))[2];
+                    string strchipno = strTjeGAyStr.Split('$')[0];
+                    string strchipno_b = strTjeGAyStr.Split('$')[1];
+                    string strje = strTjeGAyStr.Split('$')[2];
                     myArrayList[0].Add(strchipno);
-                    myArrayList[1].Add(strchipno_b);
-                    myArrayList[2].Add(strje);
+                    myArrayList[1].Add(strje);
+                    myArrayList[2].Add(strchipno_b);
                 }
             }
 
@@ -348,8 +345,8 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             string wherestr_CombinationCheck;
             string wherestr_TJTmClassId;
 
-            decimal iTjeS = new decimal();
-            decimal DefTjeSum = new decimal();
+            decimal iTjeS = 0;
+            decimal DefTjeSum = 0;
 
 
             #region 定义变量
@@ -367,7 +364,7 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             sTmtje = WagerTxt.Value;
 
             //串出字符串
-            sValue = sTmtje.Split(char.Parse("@"));
+            sValue = sTmtje.Split('@');
             #endregion
             ////////////////////////////////////
             /////以下的代码为动态对数据进行的验证
@@ -384,14 +381,14 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             {
                 if (strV != "")
                 {
-                    string tmActual_No = SqlText(strV.Split(char.Parse("$"))[0]);
-                    string tmActual_Je = strV.Split(char.Parse("$"))[2];
+                    string tmActual_No = SqlText(strV.Split('$')[0]);
+                    string tmActual_Je = strV.Split('$')[2];
                     if (decimal.Parse(tmActual_Je) <= 0)
                     {
                         Response.Write("<script>alert('提示信息！ 金额：" + tmActual_Je + " 有错误！')</script>");
                         return;
                     }
-                    wherestr_CombinationCheck += "TmNoValue = '" + tmActual_No + "' or "; //'限额检查用 
+                    wherestr_CombinationCheck += "TmNoValue = '" + tmActual_No + "' or "; //限额检查用 
                     DefTjeSum += decimal.Parse(tmActual_Je);
                 }
             }
@@ -406,17 +403,16 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             wherestr_TJTmClassId += "(tmClassId = ? and (TmTypeDx-tmje) <" + DefTjeSum.ToString() + ") or ";
             wherestr_CombinationCheck = wherestr_CombinationCheck.Substring(0, wherestr_CombinationCheck.Length - 3);
             wherestr_yyCheck += "(tmClassId ='" + sTmClassId + "' and (" + wherestr_CombinationCheck + ")) or ";
-            wherestr_YuanYou = wherestr_YuanYou.Substring(0, wherestr_YuanYou.Length - 3); //'源有金额
-            wherestr_TJTmClassId = wherestr_TJTmClassId.Substring(0, wherestr_TJTmClassId.Length - 3); //'玩法限额-当前金额
-            wherestr_yyCheck = wherestr_yyCheck.Substring(0, wherestr_yyCheck.Length - 3); //'信誉额度
-            iTjeS += DefTjeSum; //'检查整单金额信誉额
+            wherestr_YuanYou = wherestr_YuanYou.Substring(0, wherestr_YuanYou.Length - 3); //源有金额
+            wherestr_TJTmClassId = wherestr_TJTmClassId.Substring(0, wherestr_TJTmClassId.Length - 3); //玩法限额-当前金额
+            wherestr_yyCheck = wherestr_yyCheck.Substring(0, wherestr_yyCheck.Length - 3); //信誉额度
+            iTjeS += DefTjeSum; //检查整单金额信誉额
 
             myConnection.Open();
 
-            string JudgeStop_Str = "";
             //对封盘做验证
             ClsPlayStop myPlayStop = new ClsPlayStop();
-            JudgeStop_Str = myPlayStop.RefreshSessionStop_ClassId(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "TM", mtmClassId);//刷新前台封盘
+            string JudgeStop_Str = myPlayStop.RefreshSessionStop_ClassId(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "TM", mtmClassId);//刷新前台封盘
             if (JudgeStop_Str != "play")
             {
                 myConnection.Close();
@@ -425,19 +421,19 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             }
 
             //调用方法检查赔率和金额的异常修改
-            if (!DataCheck_Dh_Value(wherestr_YuanYou, myArrayList)) //'检查赔率和投单金额 
+            if (!DataCheck_Dh_Value(wherestr_YuanYou, myArrayList)) //检查赔率和投单金额 
             {
                 myConnection.Close();
                 return;
             }
             //调用方法检查顶注信息和限额
-            if (!DataClassCheck(wherestr_TJTmClassId)) //'检查玩法限额顶注 
+            if (!DataClassCheck(wherestr_TJTmClassId)) //检查玩法限额顶注 
             {
                 myConnection.Close();
                 return;
             }
             //调用方法检查信誉额
-            if (!DataSumCheck(iTjeS)) //'检查玩法限额和信誉额 
+            if (!DataSumCheck(iTjeS)) //检查玩法限额和信誉额 
             {
                 myConnection.Close();
                 return;
@@ -492,11 +488,9 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
         try
         {
             myTrans = myConnection.BeginTransaction();
-            string subDateRandom = "";
-            string subTmnoOnly = "";
+            string subDateRandom = ClsGetNow.GetTodayRandomHex(Application["TimeZone"].ToString());
+            string subTmnoOnly = ClsGetNow.GetNowTimeRandomHex(Application["TimeZone"].ToString());
             string myRanDomStr = "";
-            subDateRandom = ClsGetNow.GetTodayRandomHex(Application["TimeZone"].ToString());
-            subTmnoOnly = ClsGetNow.GetNowTimeRandomHex(Application["TimeZone"].ToString());
             vPrintNo = subDateRandom;
             OleDbDataAdapter myDataAdapter = new OleDbDataAdapter("SELECT  TmTypeId,TmTypeName,TmTypeValue,TmTypeCaption, "
                 + Session["UserLevelPl"].ToString() + "  FROM v_tmtype  WHERE tmClassId = ? and  TmTypeId = ?  and  cono = ? ORDER By TmTypeId ", myConnection);
@@ -506,11 +500,11 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             myDataAdapter.SelectCommand.Transaction = myTrans;
             DataSet myDataSetTmUser = new DataSet();
             myDataAdapter.Fill(myDataSetTmUser, "v_tmtypeUser");
-            decimal myJeSum = new decimal();
+            decimal myJeSum = 0;
             string strChipNo;
             string strChipNo_b;
             string strMoney;
-            bool bo;
+            bool isCreated;
             //投注金额组合判断
             bool bSendXxzH = false;
 
@@ -524,14 +518,13 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
 
 
                 int j = 0;
-                string[] ChipNoList;
-                ChipNoList = (string[])myList[0].ToArray(typeof(string));
+                string[] ChipNoList = (string[])myList[0].ToArray(typeof(string));
                 foreach (string ChipJeStr in myList[1])
                 {
                     strChipNo = ChipNoList[j];
                     strChipNo_b = myList[2][j].ToString();
                     j += 1;
-                    strMoney = ChipJeStr.ToString();
+                    strMoney = ChipJeStr;
                     if (strMoney != null)
                     {
                         //判断是否为生肖类，如果为生肖类，则需要特殊处理不中时的值(非正常退款，开奖号码重复中奖时的)
@@ -539,14 +532,14 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
                         bSendXxzH = false;
                         if (vtmClassId == "38" || vtmClassId == "43" || vtmClassId == "44" || vtmClassId == "45")
                         {
-                            if (System.Array.IndexOf(strChipNo.Split(char.Parse(";")), mChipNoSx_Property_Sx) != -1)
+                            if (System.Array.IndexOf(strChipNo.Split(';'), mChipNoSx_Property_Sx) != -1)
                             {
                                 bSendXxzH = true;
                             }
                         }
                         if (vtmClassId == "39" || vtmClassId == "46" || vtmClassId == "47" || vtmClassId == "48")
                         {
-                            if (System.Array.IndexOf(strChipNo.Split(char.Parse(";")), "0") != -1)
+                            if (System.Array.IndexOf(strChipNo.Split(';'), "0") != -1)
                             {
                                 bSendXxzH = true;
                             }
@@ -563,16 +556,14 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
 
                         myRanDomStr = subTmnoOnly + System.Convert.ToString(mRandomNo, 16);
 
-                        bo = false;
-
-                        bo = mySystemItemClsChipManage.ChipTm_Add(myConnection, myTrans, "2", vtmClassId, mtmwinno, myDatarow["TmTypeId"].ToString(), myDatarow["TmTypeName"].ToString(), strChipNo, myDatarow["TmTypeName"].ToString() + "(" + strChipNo_b + ")", NowNo, myDatarow["TmTypePla"].ToString(), mCono, mUserId, mClientIP_User, mUserLevel, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, strMoney, mRandomNo.ToString(), mSysNowDt, subDateRandom, myRanDomStr);
+                        isCreated = mySystemItemClsChipManage.ChipTm_Add(myConnection, myTrans, "2", vtmClassId, mtmwinno, myDatarow["TmTypeId"].ToString(), myDatarow["TmTypeName"].ToString(), strChipNo, myDatarow["TmTypeName"].ToString() + "(" + strChipNo_b + ")", NowNo, myDatarow["TmTypePla"].ToString(), mCono, mUserId, mClientIP_User, mUserLevel, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, strMoney, mRandomNo.ToString(), mSysNowDt, subDateRandom, myRanDomStr);
 
                         mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms");
                         mRandomNo += 1;
 
-                        if (bo != false)
+                        if (isCreated)
                         {
-                            myJeSum += decimal.Parse(strMoney); //'判断是否可以提交
+                            myJeSum += decimal.Parse(strMoney); //判断是否可以提交
                         }
                     }
                 }
@@ -623,16 +614,14 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             myOleDbCommand.Parameters.AddWithValue("?", vTmTypeId ?? "");
             myOleDbCommand.Parameters.AddWithValue("?", mUserId);
             OleDbDataReader myDataReader = myOleDbCommand.ExecuteReader();
-            string strItemName;
-            double MoneyOver;
+            string strItemName = "";
+            double MoneyOver = 0;
             //显示检查数据
-            strItemName = "";
-            MoneyOver = 0;
             while (myDataReader.Read())
             {
                 foreach (String ChipNo in myList[1])
                 {
-                    strItemName = ChipNo.ToString();
+                    strItemName = ChipNo;
                     if (strItemName != null)
                     {
                       
@@ -726,9 +715,8 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
             }
             myOleDbCommand.Parameters.AddWithValue("?", mUserId);
             OleDbDataReader myDataReader = myOleDbCommand.ExecuteReader();
-            string strItemName;
+            string strItemName = "";
             //显示检查数据
-            strItemName = "";
             while (myDataReader.Read())
             {
                 strItemName = myList[1][System.Array.IndexOf((string[])myList[0].ToArray(typeof(string)), myDataReader["tmNoValue"].ToString())].ToString();
@@ -824,7 +812,7 @@ public partial class member_WebLh_FT_order_Lm : System.Web.UI.Page
                 + vSumMoney.ToString() + " and Userid = ?  ", myConnection);
             myOleDbCommand2.Parameters.AddWithValue("?", mUserId);
             OleDbDataReader myDataReader2 = myOleDbCommand2.ExecuteReader();
-            decimal iScore = new decimal();
+            decimal iScore = 0;
             while (myDataReader2.Read())
             {
                 iScore = decimal.Parse(myDataReader2["xynd"].ToString());
