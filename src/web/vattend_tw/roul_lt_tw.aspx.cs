@@ -24,9 +24,7 @@ public class roul_lt_tw : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         objDataManage.load();
 
         string wrkCoBylaw = "";
-        bool flag = objDataManage.CoInfo_CoBylaw(Session["Cono"].ToString(), ref wrkCoBylaw, "TM");
-
-        if (flag == true)
+        if (objDataManage.CoInfo_CoBylaw(Session["Cono"].ToString(), ref wrkCoBylaw, "TM"))
         {
             this.Roul_lt.InnerHtml = wrkCoBylaw;
         }
