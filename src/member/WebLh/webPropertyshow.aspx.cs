@@ -39,11 +39,11 @@ public partial class member_WebLh_webPropertyshow : System.Web.UI.Page
 
     }
 
-    private void TmPropertyshow(string tmClassId, string vField)
+    private void TmPropertyshow(string tmCaption, string vField)
     {
         try
         {
-            OleDbCommand myCommand = new OleDbCommand("SELECT Tmid,Tmvalue,  TmNo   FROM tmCombo WHERE TmCaption  ='" + tmClassId + "' ORDER By Tmid ", myConnection);
+            OleDbCommand myCommand = new OleDbCommand("SELECT Tmid,Tmvalue,  TmNo   FROM tmCombo WHERE TmCaption  ='" + tmCaption + "' ORDER By Tmid ", myConnection);
             OleDbDataReader myReader = myCommand.ExecuteReader();
             while (myReader.Read())
             {
