@@ -47,9 +47,9 @@ public partial class member_WebLh_lg_Gettmpl : System.Web.UI.Page
 
             if (!this.Page.IsPostBack)
             {
-                string TmTypeId = Request.QueryString["classStr"];
+                string classStr = Request.QueryString["classStr"];
 
-                mTmnoPl = tmplshow(TmTypeId);//当前赔率     
+                mTmnoPl = tmplshow(classStr);//当前赔率     
             }
 
             myConnection.Close();
@@ -67,12 +67,12 @@ public partial class member_WebLh_lg_Gettmpl : System.Web.UI.Page
        
 
     }
-    private string tmplshow(string tmClassId)
+    private string tmplshow(string classStr)
     {
         try
         {
             List<string> myValues = new List<string>();
-            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption, " + Session["UserLevelPl"].ToString() + "  FROM v_tmtype WHERE (" + SqlFilter(tmClassId, myValues) + ") and  cono = ? " + "ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption, " + Session["UserLevelPl"].ToString() + "  FROM v_tmtype WHERE (" + SqlFilter(classStr, myValues) + ") and  cono = ? ORDER By TmTypeCaption ", myConnection);
             foreach (string myValue in myValues)
                 myCommand.Parameters.AddWithValue("?", myValue);
             myCommand.Parameters.AddWithValue("?", mcono);
